@@ -29,6 +29,7 @@ public class SurroundingController : MonoBehaviour
             s2.SetActive(false);
             s3.SetActive(false);
             s4.SetActive(false);
+            camera.GetComponent<Skybox>().material = sky1;
         }
         if (index == "2")
         {
