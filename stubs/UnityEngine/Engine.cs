@@ -55,8 +55,8 @@ namespace UnityEngine
                 s.started = true;
                 Call(s, "Start");
             });
-            Scripts().ForEach(s => Update(s, "Update"));
-            Scripts().ForEach(s => Update(s, "OnRenderImage", source, destination));
+            Scripts().ForEach(s => CallStarted(s, "Update"));
+            Scripts().ForEach(s => CallStarted(s, "OnRenderImage", source, destination));
         }
 
         // Frames in real time, paced by Application.targetFrameRate, until Application.Quit().
@@ -95,9 +95,9 @@ namespace UnityEngine
 
         private static List<MonoBehaviour> Scripts() => scene.Where(o => o.activeSelf).SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
 
-        private static void Update(MonoBehaviour script, string methodName, params object[] args)
+        private static void CallStarted(MonoBehaviour script, string methodName, params object[] args)
         {
-            if (script.enabled && script.started && script.gameObject.activeSelf)
+            if (script.enabled && script.started)
             {
                 Call(script, methodName, args);
             }
