@@ -17,7 +17,7 @@ public class SetFPS : MonoBehaviour
     void Awake()
     {
         Application.targetFrameRate = 60;
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         Input.backButtonLeavesApp = true;
     }
 }
