@@ -18,7 +18,7 @@ public class MoveBackAndForwardBehaviourScript : MonoBehaviour
 
     void Start()
     {
-        depth = transform.position.z * 1;
+        depth = transform.position.z;
         destination = near;
 
         if (sprite_Off == null || sprite_On == null)
@@ -35,7 +35,7 @@ public class MoveBackAndForwardBehaviourScript : MonoBehaviour
         {
             return;
         }
-        depth = transform.position.z * 1;
+        depth = transform.position.z;
 
         if (depth > destination)
         {
